@@ -1,0 +1,62 @@
+using System.Xml;
+using bOSdotNET.XML;
+using bOSdotNET.XML.Data;
+
+namespace ElraVan.WorkflowEngine.DataModel.WorkflowProcesses
+{
+	public class XMLActivities : XMLObjectSet
+	{
+		#region constant(s)
+		public const string MAIN_NODE = "Activities";
+
+		#endregion
+		
+		#region constructor(s)
+		public XMLActivities ()
+		{
+			Init();
+		}
+		
+		public XMLActivities (XmlNode nodeList)
+		{
+			Parse (nodeList);
+		}
+		#endregion	
+		
+		#region public method(s)
+		public override void Init ()
+		{			
+			RemoveAll();
+		}
+		
+		public override void Parse (XmlNode nodeList)
+		{		
+			Init();
+
+			XmlNode currNode = null;			
+
+			for (int i = 0; i < nodeList.ChildNodes.Count; i++)
+			{
+				currNode = nodeList.ChildNodes [i];
+				switch (currNode.Name)
+				{
+					case XMLActivity.MAIN_NODE:
+						this.Add ( new XMLActivity (currNode) );
+						break;
+				}
+			}
+		}
+
+		public override XMLNode GetXMLNode ()
+		{
+			XMLNode currNode = new XMLNode(MAIN_NODE);
+			
+			for (int i = 0; i < this.Count; i++)
+				currNode.AddNode ( this[i].GetXMLNode () );
+			
+			return currNode;
+		}
+
+		#endregion
+	}
+}
