@@ -612,6 +612,7 @@ namespace ElraVan.WAPI
 	/// </summary>
 	public struct Response
 	{
+		public enum CODE:int {EXECUTED=0};
 		public int iCode;
 		public string  sMsg;
 	}
