@@ -35,8 +35,8 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data
 
 		protected void InitMapper()
 		{
-			// This handler is created but never passed to the builder, so Configure is not wired
-			// to any reload here.
+			// Passed to the builder, which calls it when the config file changes, so the next
+			// Mapper call rebuilds the mapper.
 			ConfigureHandler handler = new ConfigureHandler ( Configure );
 
 			DomSqlMapBuilder builder = new DomSqlMapBuilder();
@@ -54,7 +54,7 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data
 				// relative to the current drive root.
 				string strFileName = String.Format("{0}\\bin\\sqlmap.config", Environment.GetEnvironmentVariable("WF_HOME"));
 
-				_mapper = builder.Configure(strFileName);
+				_mapper = builder.ConfigureAndWatch(strFileName, handler);
 			}
 			catch (Exception ex)
 			{
