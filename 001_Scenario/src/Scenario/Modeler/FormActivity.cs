@@ -101,6 +101,12 @@ namespace Scenario.Modeler
 			set	{vAttributes = value;}
 		}
 
+		public XMLActivity XMLActivity
+		{
+			get {return xmlActivity;}
+			set {xmlActivity = value;}
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
@@ -624,6 +630,8 @@ namespace Scenario.Modeler
 				enabled = false;
 			}
 
+			// A catcher or thrower gets the gateway types, the only list that holds its type.
+			LoadControl(xmlActivity.Type == "CATCHER" || xmlActivity.Type == "THROWER" ? Gateway_MASTER : act);
 			// Fill form
 			FillForm();
 			cmbType.Enabled = enabled;

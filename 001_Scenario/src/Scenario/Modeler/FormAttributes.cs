@@ -306,7 +306,7 @@ namespace Scenario.Modeler
 
 		private void listAttributes_DoubleClick(object sender, System.EventArgs e)
 		{
-			this.btnModify_Click(listAttributes, null);
+			this.modifyToolStripMenuItem_Click(listAttributes, null);
 		}
 
 		/// <summary>

@@ -204,7 +204,9 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 
         private void mnuDetails_Click(object sender, EventArgs e)
         {
-            MessageBox.Show("TODO");
+            Scenario.Modeler.FormXML frmXML = new Scenario.Modeler.FormXML();
+            frmXML.XML = ((XMLActivity)lstActivities.SelectedItems[0].Tag).GetXML(true, 0);
+            frmXML.ShowDialog();
         }
 
         private void mnuRestartProcess_Click(object sender, EventArgs e)

@@ -135,10 +135,19 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 				if (txtID.Text != string.Empty)
 				{
 					LoadProcess(Int32.Parse(txtID.Text));
+					XMLWorkflows list = new XMLWorkflows();
+					list.Add(XMLWorkflow);
+					this.XMLWorkflows = list;
 				}
 				else if (txtProcessName.Text != string.Empty)
 				{
-					MessageBox.Show("TODO");
+					Response response = new Response();
+					XMLWorkflows all = new XMLWorkflows();
+					all.Parse(Process.GetProcesses(ref response));
+					XMLWorkflows list = new XMLWorkflows();
+					foreach (XMLWorkflow work in all)
+						if (work.Name == txtProcessName.Text) list.Add(work);
+					this.XMLWorkflows = list;
 				}
 				else
 				{
@@ -245,7 +254,10 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 
 		private void mnuDetails_Click(object sender, System.EventArgs e)
 		{
-			MessageBox.Show("TODO");
+			LoadProcess(Int32.Parse(lwProcesses.SelectedItems[0].SubItems[0].Text));
+			Scenario.Modeler.FormXML frmXML = new Scenario.Modeler.FormXML();
+			frmXML.XML = XMLWorkflow.GetXML(true, 0);
+			frmXML.ShowDialog();
 		}
 
 		#endregion Menu items event
@@ -414,6 +426,7 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 			this.lwProcesses.TabIndex = 3;
 			this.lwProcesses.UseCompatibleStateImageBehavior = false;
 			this.lwProcesses.View = System.Windows.Forms.View.Details;
+			this.lwProcesses.DoubleClick += new System.EventHandler(this.lwProcesses_DoubleClick);
 			// 
 			// WorkflowList
 			// 

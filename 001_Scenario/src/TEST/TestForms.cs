@@ -1,0 +1,187 @@
+using System.Windows.Forms;
+using NUnit.Framework;
+using ElraVan.WAPI;
+using ElraVan.Tools.UI.Controls.Workflow;
+using ElraVan.WorkflowEngine.DataModel.Common;
+using ElraVan.WorkflowEngine.DataModel.WorkflowProcesses;
+using ElraVan.WorkflowEngine.DataModel.WorkflowRelevantData;
+using ElraVan.WorkflowEngine.DataModel.WorkflowParticipantsData;
+using Scenario.Forms.Workflow;
+using Scenario.Modeler;
+
+namespace Scenario.TEST
+{
+	/// <summary>
+	/// The modeler's screens (under Xvfb) against the engine stand-in and its sample scenario
+	/// (WF_SCENARIODB), driven through their own handlers.
+	/// </summary>
+	[TestFixture]
+	public class TestForms
+	{
+		private static long NewInstance()
+		{
+			Response response = new Response();
+			long lProcessId = 0;
+			Process.CreateProcessInstance("StartEnd", ref lProcessId, ref response);
+			return lProcessId;
+		}
+
+		private static XMLWorkflow Instance(long lProcessId)
+		{
+			Response response = new Response();
+			XMLWorkflow xmlWorkflow = new XMLWorkflow();
+			xmlWorkflow.Parse(Process.GetProcessInstance(ref response, lProcessId));
+			return xmlWorkflow;
+		}
+
+		private static Form Host(Control control)
+		{
+			Form form = new Form();
+			control.Dock = DockStyle.Fill;
+			form.Controls.Add(control);
+			form.Show();
+			return form;
+		}
+
+		[Test]
+		public void StartProcess()
+		{
+			FormStartProcess frm = new FormStartProcess();
+			frm.Show();
+			UI.Get<ComboBox>(frm, "ddlProcessTemplate").SelectedItem = "StartEnd";
+			UI.Click(frm, "btnCreateProcess_Click");
+			long lProcessId = long.Parse(UI.Get<TextBox>(frm, "txtProcessID").Text);
+
+			UI.Get<ListView>(frm, "listAttributes").Items[0].Selected = true;
+			UI.Click(frm, "listAttributes_DoubleClick", f => {
+				UI.Get<TextBox>(f, "txtValue").Text = "Initech";
+				UI.Click(f, "btnSave_Click");
+			});
+			UI.Click(frm, "btnOk_Click", f => f.Close());
+
+			XMLWorkflow xmlWorkflow = Instance(lProcessId);
+			Assert.AreEqual("RUNNING", xmlWorkflow.Status);
+			Assert.AreEqual("Initech", xmlWorkflow.XMLAttributes.Get("Customer").Value);
+		}
+
+		[Test]
+		public void Grants()
+		{
+			Response response = new Response();
+			XMLRoles xmlRoles = new XMLRoles();
+			xmlRoles.Parse(Role.GetRoles(ref response));
+			FormGrants frm = new FormGrants(new XMLGrants(), ref xmlRoles);
+			frm.Show();
+			UI.Get<ComboBox>(frm, "cmbGrantType").SelectedItem = "EXECUTION";
+			UI.Click(frm, "btnAddRemove_Click", f => {
+				UI.Get<CheckedListBox>(f, "listRoles").SetItemChecked(1, true);
+				UI.Click(f, "btnSave_Click");
+			});
+
+			XMLGrant xmlGrant = frm.XMLGrants.GetGrant("EXECUTION");
+			Assert.AreEqual("Managers", ((XMLRole) xmlGrant.XMLRoles[0]).Key);
+			Assert.AreEqual(1, UI.Get<ListView>(frm, "listGrants").Items.Count);
+			UI.Click(frm, "btnCancel_Click");
+			Assert.IsNull(frm.XMLGrants);
+		}
+
+		[Test]
+		public void Attributes()
+		{
+			XMLAttributes xmlAttributes = new XMLAttributes();
+			xmlAttributes.Parse("<Attributes><Attribute Name=\"Kept\"/><Attribute Name=\"Free\"/></Attributes>");
+			XMLAttributes xmlProtected = new XMLAttributes();
+			xmlProtected.Parse("<Attributes><Attribute Name=\"Kept\"/></Attributes>");
+			FormAttributes frm = new FormAttributes(ref xmlAttributes, xmlProtected);
+			frm.Show();
+			ListView list = UI.Get<ListView>(frm, "listAttributes");
+			foreach(ListViewItem item in list.Items) item.Selected = true;
+			UI.Click(frm, "removeToolStripMenuItem_Click", f => f.Close());
+			UI.Click(frm, "btnSave_Click");
+
+			Assert.AreEqual(1, xmlAttributes.Count);
+			Assert.AreEqual("Kept", ((XMLAttribute) xmlAttributes[0]).Name);
+		}
+
+		[Test]
+		public void ApplicationFunction()
+		{
+			FormApplications frm = new FormApplications();
+			XMLAttributes xmlAttributes = new XMLAttributes();
+			xmlAttributes.Parse("<Attributes><Attribute Name=\"Outcome\"/></Attributes>");
+			frm.XMLAttributes = xmlAttributes;
+			frm.Show();
+			UI.Get<ComboBox>(frm, "cmbApplications").SelectedItem = "Mailer";
+			UI.Get<ListView>(frm, "listFunctions").Items[0].Selected = true;
+			UI.Click(frm, "listFunctions_ItemActivate");
+			UI.Get<ListView>(frm, "listParametersOut").Items[0].Selected = true;
+			UI.Click(frm, "listParametersOut_ItemActivate", f => {
+				UI.Get<ListBox>(f, "listAttributes").SelectedIndex = 0;
+				UI.Click(f, "listAttributes_DoubleClick");
+				UI.Click(f, "btnSave_Click");
+			});
+			UI.Click(frm, "btnSave_Click");
+
+			Assert.AreEqual("Send", frm.xmlApplicationFunction.Name);
+			XMLFormalParameter xmlParameter = (XMLFormalParameter) frm.xmlApplicationFunction.XMLApplicationFunctionResult.XMLFormalParameters[0];
+			Assert.AreEqual("Outcome", xmlParameter.Bind);
+		}
+
+		[Test]
+		public void ActivitySave()
+		{
+			XMLActivity xmlActivity = new XMLActivity();
+			xmlActivity.Name = "Order";
+			xmlActivity.Type = "THROWER";
+			FormActivity frm = new FormActivity();
+			frm.XMLActivity = xmlActivity;
+			frm.BindObject();
+			frm.Show();
+			UI.Get<RadioButton>(frm, "rdManualStart").Checked = true;
+			UI.Get<TextBox>(frm, "txtReportFinish").Text = "Done";
+			UI.Click(frm, "btnSave_Click");
+
+			Assert.AreEqual("THROWER", xmlActivity.Type);
+			Assert.AreEqual("Catcher_Order", xmlActivity.ReferenceActivity);
+			Assert.AreEqual("MANUAL", xmlActivity.XMLBehaviour.XMLBehaviourStart.Mode);
+			Assert.AreEqual("AUTOMATIC", xmlActivity.XMLBehaviour.XMLBehaviourExecution.Mode);
+			Assert.AreEqual("Done", xmlActivity.XMLBehaviour.XMLBehaviourFinish.Report);
+		}
+
+		[Test]
+		public void Lists()
+		{
+			long lProcessId = NewInstance();
+			WorkflowList workflowList = new WorkflowList();
+			Host(workflowList);
+			UI.Click(workflowList, "btnLoad_Click");
+			ListView lwProcesses = UI.Get<ListView>(workflowList, "lwProcesses");
+			Assert.AreEqual(lProcessId.ToString(), lwProcesses.Items[lwProcesses.Items.Count - 1].Text);
+
+			ActivityList activityList = new ActivityList();
+			Host(activityList);
+			UI.Get<ComboBox>(activityList, "cmbUsers").SelectedItem = "alice";
+			UI.Get<ComboBox>(activityList, "cmbType").SelectedIndex = 1;
+			UI.Click(activityList, "btnLoad_Click");
+			string sRows = "";
+			foreach(ListViewItem item in UI.Get<ListView>(activityList, "lstActivities").Items)
+				sRows += item.Text + " " + item.SubItems[1].Text + " " + item.SubItems[3].Text + "|";
+			StringAssert.Contains(lProcessId + " Start alice|", sRows);
+			StringAssert.DoesNotContain("bob", sRows);
+		}
+
+		[Test]
+		public void Restart()
+		{
+			long lProcessId = NewInstance();
+			ProcessInstanceManager frm = new ProcessInstanceManager();
+			frm.LoadProcess(lProcessId);
+			frm.Show();
+			UI.Get<ListView>(frm, "lstActivities").Items[1].Selected = true;
+			UI.Click(frm, "btnRestart_Click");
+
+			Assert.AreEqual("[0] ", UI.Get<Label>(frm, "lblAnswer").Text);
+			Assert.AreEqual("RUNNING", Instance(lProcessId).Status);
+		}
+	}
+}
