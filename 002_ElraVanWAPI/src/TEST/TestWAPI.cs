@@ -16,21 +16,21 @@ namespace ElraVan.WAPI.TEST
 		private static XMLGrants Grants(string sEnabled, string sUsers, string sRoles)
 		{
 			XMLGrants xmlGrants = new XMLGrants();
-			xmlGrants.Parse(string.Format("<Grants><Grant Type=\"EXECUTE\" Enabled=\"{0}\"><Users>{1}</Users><Roles>{2}</Roles></Grant></Grants>", sEnabled, sUsers, sRoles));
+			xmlGrants.Parse(string.Format("<Grants><Grant Type=\"EXECUTION\" Enabled=\"{0}\"><Users>{1}</Users><Roles>{2}</Roles></Grant></Grants>", sEnabled, sUsers, sRoles));
 			return xmlGrants;
 		}
 
 		[Test]
 		public void CheckGrant()
 		{
-			Assert.IsTrue(Role.CheckGrant(Grants("YES", "<User Key=\"alice\"/>", ""), "alice", "EXECUTE"));
+			Assert.IsTrue(Role.CheckGrant(Grants("YES", "<User Key=\"alice\"/>", ""), "alice", "EXECUTION"));
 
 			// the Managers role of the scenario holds bob only
 			XMLGrants xmlByRole = Grants("YES", "", "<Role Key=\"Managers\"/>");
-			Assert.IsTrue(Role.CheckGrant(xmlByRole, "bob", "EXECUTE"));
-			Assert.IsFalse(Role.CheckGrant(xmlByRole, "alice", "EXECUTE"));
+			Assert.IsTrue(Role.CheckGrant(xmlByRole, "bob", "EXECUTION"));
+			Assert.IsFalse(Role.CheckGrant(xmlByRole, "alice", "EXECUTION"));
 
-			Assert.IsFalse(Role.CheckGrant(Grants("NO", "<User Key=\"alice\"/>", ""), "alice", "EXECUTE"));
+			Assert.IsFalse(Role.CheckGrant(Grants("NO", "<User Key=\"alice\"/>", ""), "alice", "EXECUTION"));
 		}
 
 		[Test]
