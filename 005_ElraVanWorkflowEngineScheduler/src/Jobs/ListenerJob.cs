@@ -26,41 +26,47 @@ namespace ElraVan.WorkflowEngine.Scheduler.Jobs
             
             if (!shouldContinue) return;
 
-            IList l = Helpers.ExchangeItem().SelectItemToWork();
-
-            IEnumerator ie = l.GetEnumerator();
-
-            ie.Reset();
-
-            while (ie.MoveNext())
+            try
             {
-                ExchangeItem item = (ExchangeItem)ie.Current;
+                IList l = Helpers.ExchangeItem().SelectItemToWork();
 
-                EventBase eventObj = EventsFactory.MakeEvent(item.Object);
-                Trigger triggerObj = eventObj.GetTrigger(item.ProcessXML);
-                // Names built from the item id keep each item's job and trigger unique in the
-                // scheduler.
-                triggerObj.Name = string.Format("Trigger_{0}", item.Id);
+                IEnumerator ie = l.GetEnumerator();
 
-                JobDetail jobObj = eventObj.GetJobDetail(item.ProcessXML);
-                jobObj.Name = string.Format("Activity_{0}", item.Id);
+                ie.Reset();
 
-                try
+                while (ie.MoveNext())
                 {
-                    context.Scheduler.ScheduleJob(jobObj, triggerObj);
+                    ExchangeItem item = (ExchangeItem)ie.Current;
 
-                    // An item is marked as worked only after its job has been scheduled; if
-                    // scheduling throws, it stays pending and is retried on a later poll.
-                    Helpers.ExchangeItem().MarkAsWorked(item.Id);
-                }
-                catch (Exception ex)
-                {
-                    Console.Error.WriteLine(ex.Message);
+                    try
+                    {
+                        EventBase eventObj = EventsFactory.MakeEvent(item.Object);
+                        Trigger triggerObj = eventObj.GetTrigger(item.ProcessXML);
+                        // Names built from the item id keep each item's job and trigger unique in the
+                        // scheduler.
+                        triggerObj.Name = string.Format("Trigger_{0}", item.Id);
+
+                        JobDetail jobObj = eventObj.GetJobDetail(item.ProcessXML);
+                        jobObj.Name = string.Format("Activity_{0}", item.Id);
+
+                        context.Scheduler.ScheduleJob(jobObj, triggerObj);
+
+                        // An item is marked as worked only after its job has been scheduled; if
+                        // making or scheduling its job throws (e.g. an unknown Object), it stays
+                        // pending, is retried on a later poll, and the items after it go on.
+                        Helpers.ExchangeItem().MarkAsWorked(item.Id);
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.Error.WriteLine(ex.Message);
+                    }
                 }
             }
-            // Releases the name so the next poll can run; an exception earlier in this method
-            // leaves the name registered and blocks every later run.
-            JobController.Instance().RemoveJob(context.JobDetail.Name);
+            finally
+            {
+                // Releases the name so the next poll can run, also when this run throws.
+                JobController.Instance().RemoveJob(context.JobDetail.Name);
+            }
         }
 
         #endregion
