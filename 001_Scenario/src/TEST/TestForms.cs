@@ -145,6 +145,7 @@ namespace Scenario.TEST
 			Assert.AreEqual("Catcher_Order", xmlActivity.ReferenceActivity);
 			Assert.AreEqual("MANUAL", xmlActivity.XMLBehaviour.XMLBehaviourStart.Mode);
 			Assert.AreEqual("AUTOMATIC", xmlActivity.XMLBehaviour.XMLBehaviourExecution.Mode);
+			Assert.AreEqual("IMPLEMENTATION", xmlActivity.XMLBehaviour.XMLBehaviourExecution.Type);
 			Assert.AreEqual("Done", xmlActivity.XMLBehaviour.XMLBehaviourFinish.Report);
 		}
 

@@ -687,10 +687,9 @@ namespace Scenario.Modeler
 			txtReportExecution.Text	= xmlBehaviour.XMLBehaviourExecution.Report;
 			cmbDataTypes.Text		= xmlBehaviour.XMLBehaviourExecution.XMLScript.DataType;
 			cmbScriptType.Text		= xmlBehaviour.XMLBehaviourExecution.XMLScript.Type;
-			// This sets cmbType again, so the execution type is what the combo finally shows. A
-			// DropDownList combo can only show a value that is among the items loaded by
+			// A DropDownList combo can only show a value that is among the items loaded by
 			// LoadControl.
-			cmbType.Text			= xmlBehaviour.XMLBehaviourExecution.Type;
+			cmbExecutionType.Text	= xmlBehaviour.XMLBehaviourExecution.Type;
 			
 			switch (xmlBehaviour.XMLBehaviourExecution.Mode)
 			{
@@ -751,7 +750,7 @@ namespace Scenario.Modeler
 				xmlBehaviour.XMLBehaviourStart.OnlyOne	= "NO";
 			
 			// BEHAVIOUR:EXECUTION
-			xmlBehaviour.XMLBehaviourExecution.Type		= cmbType.Text;
+			xmlBehaviour.XMLBehaviourExecution.Type		= cmbExecutionType.Text;
 			xmlBehaviour.XMLBehaviourExecution.Report	= txtReportExecution.Text;
 			xmlBehaviour.XMLBehaviourExecution.XMLScript.DataType	= cmbDataTypes.Text;
 			xmlBehaviour.XMLBehaviourExecution.XMLScript.Type		= cmbScriptType.Text;
