@@ -5,7 +5,7 @@ set -e
 cd "$(dirname "$0")"
 mkdir -p out/bin
 gcc -shared -fPIC -o out/bin/libWAPI.so stubs/WAPI/WAPI.c $(pkg-config --cflags --libs libxml-2.0)
-dotnet build ElraVan.slnx -nologo -v q
+dotnet build Workflow.slnx -nologo -v q
 rm -rf out/scenario && cp -r stubs/WAPI/scenario out/scenario
 export WF_HOME="$PWD/out" WF_SCENARIODB="$PWD/out/scenario" MONO_IOMAP=all
 cd out/bin

@@ -158,6 +158,10 @@ namespace Scenario.TEST
 			UI.Click(workflowList, "btnLoad_Click");
 			ListView lwProcesses = UI.Get<ListView>(workflowList, "lwProcesses");
 			Assert.AreEqual(lProcessId.ToString(), lwProcesses.Items[lwProcesses.Items.Count - 1].Text);
+			// Mono's message box keeps its text in msgbox_text.
+			string sMessage = null;
+			UI.Click(workflowList, "mnuDetails_Click", f => { sMessage = UI.Get<string>(f, "msgbox_text"); f.Close(); });
+			Assert.AreEqual("Select a process", sMessage);
 
 			ActivityList activityList = new ActivityList();
 			Host(activityList);
@@ -169,6 +173,8 @@ namespace Scenario.TEST
 				sRows += item.Text + " " + item.SubItems[1].Text + " " + item.SubItems[3].Text + "|";
 			StringAssert.Contains(lProcessId + " Start alice|", sRows);
 			StringAssert.DoesNotContain("bob", sRows);
+			UI.Click(activityList, "mnuDetails_Click", f => { sMessage = UI.Get<string>(f, "msgbox_text"); f.Close(); });
+			Assert.AreEqual("Select an activity", sMessage);
 		}
 
 		[Test]

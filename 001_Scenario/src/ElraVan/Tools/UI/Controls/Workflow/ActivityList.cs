@@ -204,9 +204,20 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 
         private void mnuDetails_Click(object sender, EventArgs e)
         {
-            Scenario.Modeler.FormXML frmXML = new Scenario.Modeler.FormXML();
-            frmXML.XML = ((XMLActivity)lstActivities.SelectedItems[0].Tag).GetXML(true, 0);
-            frmXML.ShowDialog();
+            if (lstActivities.SelectedItems.Count == 0)
+            {
+                MessageBox.Show("Select an activity");
+            }
+            else if (lstActivities.SelectedItems.Count > 1)
+            {
+                MessageBox.Show("Select only one activity");
+            }
+            else
+            {
+                Scenario.Modeler.FormXML frmXML = new Scenario.Modeler.FormXML();
+                frmXML.XML = ((XMLActivity)lstActivities.SelectedItems[0].Tag).GetXML(true, 0);
+                frmXML.ShowDialog();
+            }
         }
 
         private void mnuRestartProcess_Click(object sender, EventArgs e)

@@ -254,10 +254,24 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 
 		private void mnuDetails_Click(object sender, System.EventArgs e)
 		{
-			LoadProcess(Int32.Parse(lwProcesses.SelectedItems[0].SubItems[0].Text));
-			Scenario.Modeler.FormXML frmXML = new Scenario.Modeler.FormXML();
-			frmXML.XML = XMLWorkflow.GetXML(true, 0);
-			frmXML.ShowDialog();
+			//checks
+			if (lwProcesses.SelectedItems.Count == 0)
+			{
+				MessageBox.Show("Select a process");
+				return;
+			}
+			else if (lwProcesses.SelectedItems.Count > 1)
+			{
+				MessageBox.Show("Select only one process");
+				return;
+			}
+			else
+			{
+				LoadProcess(Int32.Parse(lwProcesses.SelectedItems[0].SubItems[0].Text));
+				Scenario.Modeler.FormXML frmXML = new Scenario.Modeler.FormXML();
+				frmXML.XML = XMLWorkflow.GetXML(true, 0);
+				frmXML.ShowDialog();
+			}
 		}
 
 		#endregion Menu items event
