@@ -160,7 +160,8 @@ namespace Scenario.TEST
 			Assert.AreEqual(lProcessId.ToString(), lwProcesses.Items[lwProcesses.Items.Count - 1].Text);
 			// Mono's message box keeps its text in msgbox_text.
 			string sMessage = null;
-			UI.Click(workflowList, "mnuDetails_Click", f => { sMessage = UI.Get<string>(f, "msgbox_text"); f.Close(); });
+			System.Action<Form> readMessage = f => { sMessage = UI.Get<string>(f, "msgbox_text"); f.Close(); };
+			UI.Click(workflowList, "mnuDetails_Click", readMessage);
 			Assert.AreEqual("Select a process", sMessage);
 
 			ActivityList activityList = new ActivityList();
@@ -173,7 +174,7 @@ namespace Scenario.TEST
 				sRows += item.Text + " " + item.SubItems[1].Text + " " + item.SubItems[3].Text + "|";
 			StringAssert.Contains(lProcessId + " Start alice|", sRows);
 			StringAssert.DoesNotContain("bob", sRows);
-			UI.Click(activityList, "mnuDetails_Click", f => { sMessage = UI.Get<string>(f, "msgbox_text"); f.Close(); });
+			UI.Click(activityList, "mnuDetails_Click", readMessage);
 			Assert.AreEqual("Select an activity", sMessage);
 		}
 
