@@ -163,16 +163,29 @@ namespace Scenario.TEST
 			System.Action<Form> readMessage = f => { sMessage = UI.Get<string>(f, "msgbox_text"); f.Close(); };
 			UI.Click(workflowList, "mnuDetails_Click", readMessage);
 			Assert.AreEqual("Select a process", sMessage);
+			// One process: the <Id> placeholder is no id, so the name is looked up; an unknown id
+			// is reported and lists nothing.
+			UI.Get<RadioButton>(workflowList, "optOneProcess").Checked = true;
+			UI.Get<TextBox>(workflowList, "txtProcessName").Text = "StartEnd";
+			UI.Click(workflowList, "btnLoad_Click");
+			Assert.AreEqual(lProcessId.ToString(), lwProcesses.Items[lwProcesses.Items.Count - 1].Text);
+			UI.Get<TextBox>(workflowList, "txtID").Text = "999999";
+			UI.Click(workflowList, "btnLoad_Click", readMessage);
+			StringAssert.StartsWith("Impossible to retrieve Process.", sMessage);
+			Assert.AreEqual(0, lwProcesses.Items.Count);
 
 			ActivityList activityList = new ActivityList();
 			Host(activityList);
 			UI.Get<ComboBox>(activityList, "cmbUsers").SelectedItem = "alice";
 			UI.Get<ComboBox>(activityList, "cmbType").SelectedIndex = 1;
 			UI.Click(activityList, "btnLoad_Click");
+			// Each value under its header.
+			ListView lstActivities = UI.Get<ListView>(activityList, "lstActivities");
 			string sRows = "";
-			foreach(ListViewItem item in UI.Get<ListView>(activityList, "lstActivities").Items)
-				sRows += item.Text + " " + item.SubItems[1].Text + " " + item.SubItems[3].Text + "|";
-			StringAssert.Contains(lProcessId + " Start alice|", sRows);
+			foreach(ListViewItem item in lstActivities.Items)
+				for(int i = 0; i < 7; i++)
+					sRows += (i == 0 ? "|" : " ") + lstActivities.Columns[i].Text + "=" + item.SubItems[i].Text;
+			StringAssert.Contains("|ProcessId=" + lProcessId + " Name=Start Data= Owner=alice Status=CREATED Result= Type=API", sRows);
 			StringAssert.DoesNotContain("bob", sRows);
 			UI.Click(activityList, "mnuDetails_Click", readMessage);
 			Assert.AreEqual("Select an activity", sMessage);

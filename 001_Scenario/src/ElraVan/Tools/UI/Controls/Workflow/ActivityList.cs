@@ -193,11 +193,11 @@ namespace ElraVan.Tools.UI.Controls.Workflow
                 item.Tag = act;
                 item.Text = act.ProcessId.ToString();
                 item.SubItems.Add(act.Name);
-                item.SubItems.Add(act.Type);
-                item.SubItems.Add(act.XMLLog.Owner);
                 item.SubItems.Add(act.XMLLog.Date);
-                item.SubItems.Add(act.XMLLog.Result);
+                item.SubItems.Add(act.XMLLog.Owner);
                 item.SubItems.Add(act.XMLLog.Status);
+                item.SubItems.Add(act.XMLLog.Result);
+                item.SubItems.Add(act.Type);
                 lstActivities.Items.Add(item);
             }
         }
@@ -344,7 +344,7 @@ namespace ElraVan.Tools.UI.Controls.Workflow
             this.lstActivities.Dock = DockStyle.Fill;
             this.lstActivities.FullRowSelect = true;
             this.lstActivities.GridLines = true;
-            this.lstActivities.HeaderStyle = ColumnHeaderStyle.None;
+            this.lstActivities.HeaderStyle = ColumnHeaderStyle.Nonclickable;
             this.lstActivities.Location = new Point(0, 0);
             this.lstActivities.Name = "lstActivities";
             this.lstActivities.Size = new Size(808, 626);

@@ -132,11 +132,13 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 
 			if (optOneProcess.Checked)
 			{
-				if (txtID.Text != string.Empty)
+				int iProcessId;
+				// An id that is not a number, such as the <Id> placeholder, counts as not given.
+				if (Int32.TryParse(txtID.Text, out iProcessId))
 				{
-					LoadProcess(Int32.Parse(txtID.Text));
+					LoadProcess(iProcessId);
 					XMLWorkflows list = new XMLWorkflows();
-					list.Add(XMLWorkflow);
+					if (XMLWorkflow != null) list.Add(XMLWorkflow);
 					this.XMLWorkflows = list;
 				}
 				else if (txtProcessName.Text != string.Empty)
@@ -196,7 +198,8 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 		#region Menu
 
 		/// <summary>
-		/// Replaces the XMLWorkflow field with a fresh parse of the service answer on every call.
+		/// Replaces the XMLWorkflow field with a fresh parse of the service answer on every call;
+		/// a nonzero code shows sMsg and leaves the field null.
 		/// </summary>
 		private void LoadProcess(long lProcessId)
 		{
@@ -204,6 +207,12 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 			Response response = new Response();
 			string xmlAnswer = string.Empty;
 			xmlAnswer = Process.GetProcessInstance(ref response, lProcessId);
+			if (response.iCode != 0)
+			{
+				MessageBox.Show("Impossible to retrieve Process. " + response.sMsg);
+				XMLWorkflow = null;
+				return;
+			}
 
 			//parse
 			XMLWorkflow = new XMLWorkflow();
@@ -268,6 +277,7 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 			else
 			{
 				LoadProcess(Int32.Parse(lwProcesses.SelectedItems[0].SubItems[0].Text));
+				if (XMLWorkflow == null) return;
 				Scenario.Modeler.FormXML frmXML = new Scenario.Modeler.FormXML();
 				frmXML.XML = XMLWorkflow.GetXML(true, 0);
 				frmXML.ShowDialog();
