@@ -70,7 +70,8 @@ namespace Scenario.TEST
 			Response response = new Response();
 			XMLRoles xmlRoles = new XMLRoles();
 			xmlRoles.Parse(Role.GetRoles(ref response));
-			FormGrants frm = new FormGrants(new XMLGrants(), ref xmlRoles);
+			XMLGrants xmlGrants = new XMLGrants();
+			FormGrants frm = new FormGrants(xmlGrants, ref xmlRoles);
 			frm.Show();
 			UI.Get<ComboBox>(frm, "cmbGrantType").SelectedItem = "EXECUTION";
 			UI.Click(frm, "btnAddRemove_Click", f => {
@@ -83,6 +84,7 @@ namespace Scenario.TEST
 			Assert.AreEqual(1, UI.Get<ListView>(frm, "listGrants").Items.Count);
 			UI.Click(frm, "btnCancel_Click");
 			Assert.IsNull(frm.XMLGrants);
+			Assert.AreEqual(0, xmlGrants.Count);
 		}
 
 		[Test]
@@ -111,9 +113,25 @@ namespace Scenario.TEST
 			xmlAttributes.Parse("<Attributes><Attribute Name=\"Outcome\"/></Attributes>");
 			frm.XMLAttributes = xmlAttributes;
 			frm.Show();
-			UI.Get<ComboBox>(frm, "cmbApplications").SelectedItem = "Mailer";
-			UI.Get<ListView>(frm, "listFunctions").Items[0].Selected = true;
+			string sMessage = null;
+			UI.Click(frm, "btnSave_Click", f => { sMessage = UI.Get<string>(f, "msgbox_text"); f.Close(); });
+			Assert.AreEqual("Select a function", sMessage);
+
+			// Another application drops the parameters shown; a single click shows the clicked
+			// function's own (Mailer's functions, sorted: Notify, Send).
+			ComboBox cmbApplications = UI.Get<ComboBox>(frm, "cmbApplications");
+			ListView listFunctions = UI.Get<ListView>(frm, "listFunctions");
+			ListView listParametersIn = UI.Get<ListView>(frm, "listParametersIn");
+			cmbApplications.SelectedItem = "Mailer";
+			listFunctions.Items[0].Selected = true;
 			UI.Click(frm, "listFunctions_ItemActivate");
+			cmbApplications.SelectedItem = "Editor";
+			Assert.AreEqual(0, listParametersIn.Items.Count);
+			cmbApplications.SelectedItem = "Mailer";
+			listFunctions.Items[0].Selected = true;
+			UI.Click(frm, "listFunctions_ItemActivate");
+			listFunctions.Items[1].Selected = true;
+			Assert.AreEqual("To", listParametersIn.Items[0].Text);
 			UI.Get<ListView>(frm, "listParametersOut").Items[0].Selected = true;
 			UI.Click(frm, "listParametersOut_ItemActivate", f => {
 				UI.Get<ListBox>(f, "listAttributes").SelectedIndex = 0;

@@ -87,8 +87,9 @@ namespace Scenario.Modeler
 			cmbApplications.Text = xmlFunction.Application;
 			FillFunctionsList(xmlFunction.Application);
 
-			// Selecting an item does not raise ItemActivate. The parameter lists are therefore
-			// filled from xmlFunction below and show the values and binds already stored in it.
+			// Selecting an item fills the parameter lists with the function's declared parameters.
+			// They are filled again from xmlFunction below and show the values and binds already
+			// stored in it.
 			for ( int i = 0; i < listFunctions.Items.Count; i++ ) {
 				if ( listFunctions.Items[i].SubItems[0].Text == xmlFunction.Name ) {
 					listFunctions.Items[i].Selected = true;
@@ -152,6 +153,7 @@ namespace Scenario.Modeler
 			this.listFunctions.TabIndex = 2;
 			this.listFunctions.View = System.Windows.Forms.View.Details;
 			this.listFunctions.ItemActivate += new System.EventHandler(this.listFunctions_ItemActivate);
+			this.listFunctions.SelectedIndexChanged += new System.EventHandler(this.listFunctions_ItemActivate);
 			// 
 			// groupBox1
 			// 
@@ -268,6 +270,8 @@ namespace Scenario.Modeler
 			// Clear removes the columns as well as the items, so the single column is added again
 			// on every call.
 			listFunctions.Clear();
+			listParametersIn.Items.Clear();
+			listParametersOut.Items.Clear();
 
 			System.Windows.Forms.ColumnHeader columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			columnHeader1.Text = "Funzioni";
@@ -331,7 +335,11 @@ namespace Scenario.Modeler
 
 		private void listFunctions_ItemActivate(object sender, System.EventArgs e)
 		{						
+			// The parameter lists always belong to the selected function, so they are emptied when
+			// none is selected.
 			if ( listFunctions.SelectedItems.Count == 0 ) {
+				listParametersIn.Items.Clear();
+				listParametersOut.Items.Clear();
 				return;
 			}
 
@@ -429,12 +437,16 @@ namespace Scenario.Modeler
 		}
 
 		/// <summary>
-		/// This needs a function selected in listFunctions. The result is left in
-		/// xmlApplicationFunction for the caller to read after the form closes. It stays null when
-		/// the form is closed with Cancel.
+		/// This needs a function selected in listFunctions; without one it asks for one and the
+		/// form stays open. The result is left in xmlApplicationFunction for the caller to read
+		/// after the form closes. It stays null when the form is closed with Cancel.
 		/// </summary>
 		private void btnSave_Click(object sender, System.EventArgs e)
 		{
+			if ( listFunctions.SelectedItems.Count == 0 ) {
+				MessageBox.Show("Select a function");
+				return;
+			}
 			xmlApplicationFunction = new ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplicationFunction();
 			xmlApplicationFunction.Name			= listFunctions.SelectedItems[0].SubItems[0].Text;
 			xmlApplicationFunction.Application  = cmbApplications.Text;

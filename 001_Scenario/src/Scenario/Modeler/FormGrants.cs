@@ -33,7 +33,9 @@ namespace Scenario.Modeler
 			// SelectedIndexChanged, which starts Add/Remove disabled.
 			cmbGrantType.SelectedIndex=cmbGrantType.Items.Add("ALL");
 
-			xmlGrants=vGrants;
+			// Edits go to a copy, so Cancel leaves the caller's grants as they were.
+			xmlGrants=new XMLGrants();
+			xmlGrants.Parse(vGrants.GetXML());
 			xmlRoles=vRoles;
 
 			FillListGrants();

@@ -188,16 +188,21 @@ namespace Scenario.Modeler
 			ElraVan.WAPI.Response xResponse = new ElraVan.WAPI.Response();
 			long lProcessInstanceID = int.Parse(txtProcessID.Text);
 			string sProcessInstanceID = string.Empty;
-			// Values held on the workflow are written to the run before it starts. With no values,
-			// nothing is sent.
-			if(this.xmlWorkflow.XMLAttributes.Count > 0)
-			{
-				ElraVan.WAPI.Process.SetProcessInstanceAttributes(this.xmlWorkflow.XMLAttributes.GetXML(), lProcessInstanceID,
-							ref xResponse); 
-			}
 			// A non-zero iCode and an exception both report the problem and return. The dialog
 			// stays open so the user can try again.
 			try{
+				// Values held on the workflow are written to the run before it starts. With no
+				// values, nothing is sent.
+				if(this.xmlWorkflow.XMLAttributes.Count > 0)
+				{
+					ElraVan.WAPI.Process.SetProcessInstanceAttributes(this.xmlWorkflow.XMLAttributes.GetXML(), lProcessInstanceID,
+								ref xResponse); 
+					if(xResponse.iCode != 0)
+					{
+						MessageBox.Show("Impossible to set the attributes of Process[" + lProcessInstanceID + "] " + xResponse.sMsg);
+						return;
+					}
+				}
 				ElraVan.WAPI.Process.StartProcessInstance(lProcessInstanceID, ref xResponse); 
 				if(xResponse.iCode != 0)
 				{
