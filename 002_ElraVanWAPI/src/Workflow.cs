@@ -93,15 +93,18 @@ namespace ElraVan.WAPI
 		/// <summary>
 		/// Returns the first service in services.xml whose "Context" extended attribute is
 		/// "General" and whose Name equals sServiceName. Returns null when none matches. The file
-		/// is read from disk on every call, not through the engine. sUser and response are not used
-		/// here.
+		/// is read from disk on every call, not through the engine. sUser is not used here; a
+		/// failed directory lookup returns null with its code in response.
 		/// </summary>
 		public static ElraVan.WorkflowEngine.DataModel.WorkflowServices.XMLService GetService(string sUser, string sServiceName, ref Response response){
 
 			Response dirResponse = new Response();
-			// The code of dirResponse is not checked. If the directory lookup fails, the path is
-			// built from whatever string the call returned.
 			string sConfigDir = Session.GetScenarioDBDirectory(ref dirResponse);
+			if (dirResponse.iCode != 0)
+			{
+				response = dirResponse;
+				return null;
+			}
 			string sPath = string.Format("{0}\\common\\services.xml", sConfigDir);
 
 			ElraVan.WorkflowEngine.DataModel.WorkflowServices.XMLServices xmlServices = new ElraVan.WorkflowEngine.DataModel.WorkflowServices.XMLServices();
@@ -203,7 +206,10 @@ namespace ElraVan.WAPI
 			string sXMLApplications = GetApplications(ref xmlReponse);
 
 			if (xmlReponse.iCode != 0)
+			{
+				response = xmlReponse;
 				return;
+			}
 
 			ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplications xmlApplications = new ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplications();
 			xmlApplications.Parse(sXMLApplications);

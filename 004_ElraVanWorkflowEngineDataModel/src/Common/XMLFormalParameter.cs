@@ -95,13 +95,10 @@ namespace ElraVan.WorkflowEngine.DataModel.Common
 			bMandatory = false;
 		}
 		
-		/// <summary>
-		/// Unlike the other classes here, Parse does not call Init. Through the XmlNode
-		/// constructor, fields missing from the XML keep their null defaults, and a second Parse on
-		/// the same object keeps earlier values where the new XML is silent.
-		/// </summary>
 		public override void Parse (XmlNode node2Parse)
 		{
+			Init();
+
 			XmlNode currNode = null;
 
 			for (int i = 0; i < node2Parse.Attributes.Count; i++)
@@ -116,7 +113,7 @@ namespace ElraVan.WorkflowEngine.DataModel.Common
 						sType = currNode.InnerText;
 						break;
 					// Only the exact text YES sets Mandatory. Any other value, lowercase yes
-					// included, leaves it as it was, which is false unless it was already set.
+					// included, leaves it false.
 					case MANDATORY_ATTRIBUTE:
 						if (currNode.InnerText == MANDATORY_YES)
 							bMandatory = true;

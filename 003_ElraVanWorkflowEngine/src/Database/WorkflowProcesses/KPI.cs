@@ -30,6 +30,7 @@ namespace ElraVan.WorkflowEngine.Database.WorkflowProcesses
             sValue          = null;
             dtStart         = new DateTime();
             dtStop          = new DateTime();
+            iElapsed        = 0;
         }
         public string Id
         {
