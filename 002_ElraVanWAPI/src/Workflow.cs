@@ -100,7 +100,7 @@ namespace ElraVan.WAPI
 
 			Response dirResponse = new Response();
 			string sConfigDir = Session.GetScenarioDBDirectory(ref dirResponse);
-			if (dirResponse.iCode != 0)
+			if (dirResponse.iCode != (int) Response.CODE.EXECUTED)
 			{
 				response = dirResponse;
 				return null;
@@ -201,13 +201,13 @@ namespace ElraVan.WAPI
 		/// </summary>
 		public static void RunAllApplications(ref Response response){
 		
-			Response xmlReponse = new Response();
+			Response appResponse = new Response();
 
-			string sXMLApplications = GetApplications(ref xmlReponse);
+			string sXMLApplications = GetApplications(ref appResponse);
 
-			if (xmlReponse.iCode != 0)
+			if (appResponse.iCode != (int) Response.CODE.EXECUTED)
 			{
-				response = xmlReponse;
+				response = appResponse;
 				return;
 			}
 
@@ -329,7 +329,7 @@ namespace ElraVan.WAPI
 								// A role whose lookup returns a non-zero code is skipped as if the
 								// user were not in it. When every lookup fails, bUserNotFound
 								// stays true and the method returns false.
-								if (response.iCode == 0) 
+								if (response.iCode == (int) Response.CODE.EXECUTED) 
 								{																						
 									ElraVan.WorkflowEngine.DataModel.WorkflowParticipantsData.XMLRole xmlRole = new ElraVan.WorkflowEngine.DataModel.WorkflowParticipantsData.XMLRole();
 									xmlRole.Parse(sXMLRole);
@@ -371,7 +371,7 @@ namespace ElraVan.WAPI
 
 								Response response = new Response();
 								string sXMLRole = GetRolesByKey(grantRole.Key, ref response);
-								if (response.iCode == 0) 
+								if (response.iCode == (int) Response.CODE.EXECUTED) 
 								{																						
 									ElraVan.WorkflowEngine.DataModel.WorkflowParticipantsData.XMLRole xmlRole = new ElraVan.WorkflowEngine.DataModel.WorkflowParticipantsData.XMLRole();
 									xmlRole.Parse(sXMLRole);
@@ -574,7 +574,7 @@ namespace ElraVan.WAPI
 		
 			Response response = new Response();
 			string sDataTypes = GetDataTypes(sDataType2Search, ref response);
-			if (response.iCode == 0)
+			if (response.iCode == (int) Response.CODE.EXECUTED)
 			{
 				ElraVan.WorkflowEngine.DataModel.WorkflowDataTypes.XMLDataType xmlDataType = new ElraVan.WorkflowEngine.DataModel.WorkflowDataTypes.XMLDataType();
 				xmlDataType.Parse(sDataTypes);
@@ -614,7 +614,7 @@ namespace ElraVan.WAPI
 	
 	/// <summary>
 	/// Every native call reports its outcome through this struct, passed by ref. The callers here
-	/// read iCode 0 as success and any other value as failure; sMsg is never read by them.
+	/// read iCode CODE.EXECUTED (0) as success and any other value as failure.
 	/// </summary>
 	public struct Response
 	{
