@@ -150,7 +150,7 @@ namespace ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData
 
 			currNode.AddNode ( new XMLNode (APPLICATION_NODE, sApplication ) );
 			currNode.AddNode ( vParameters.GetXMLNode () );
-			// Assigning null to either collection property makes GetXMLNode throw here or on the
+			// Assigning null to the parameters or the result makes GetXMLNode throw here or on the
 			// line above.
 			currNode.AddNode ( result.GetXMLNode () );
 						

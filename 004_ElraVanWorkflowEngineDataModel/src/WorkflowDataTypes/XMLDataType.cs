@@ -42,9 +42,9 @@ namespace ElraVan.WorkflowEngine.DataModel.WorkflowDataTypes
 			Init();
 		}
 		
-		public XMLDataType (XmlNode nodeList)
+		public XMLDataType (XmlNode node)
 		{
-			Parse(nodeList);
+			Parse(node);
 		}
 		#endregion
 
@@ -90,15 +90,15 @@ namespace ElraVan.WorkflowEngine.DataModel.WorkflowDataTypes
 		/// child then fills in place. Without such a child the set stays empty but is still
 		/// present.
 		/// </summary>
-		public override void Parse (XmlNode nodeList)
+		public override void Parse (XmlNode node2Parse)
 		{	
 			Init();
 
 			XmlNode currNode = null;			
 			
-			for (int i = 0; i < nodeList.Attributes.Count; i++)
+			for (int i = 0; i < node2Parse.Attributes.Count; i++)
 			{
-				currNode = nodeList.Attributes.Item(i);
+				currNode = node2Parse.Attributes.Item(i);
 				switch (currNode.Name)
 				{
 					case KEY_ATTRIBUTE:
@@ -110,9 +110,9 @@ namespace ElraVan.WorkflowEngine.DataModel.WorkflowDataTypes
 				}  
 			}
 			
-			for (int i = 0; i < nodeList.ChildNodes.Count; i++)
+			for (int i = 0; i < node2Parse.ChildNodes.Count; i++)
 			{
-				currNode = nodeList.ChildNodes[i];
+				currNode = node2Parse.ChildNodes[i];
 				switch (currNode.Name)
 				{
 					case DESCRIPTION_NODE:

@@ -140,7 +140,7 @@ namespace ElraVan.WorkflowEngine.DataModel.WorkflowProcesses
 			// History entries are written in set order after the four attributes, so a round trip
 			// keeps their order.
 			for (int i = 0; i < this.Count; i++)
-				currNode.AddNode ( (this[i]).GetXMLNode () );
+				currNode.AddNode ( this[i].GetXMLNode () );
 
 			return currNode;
 		}

@@ -95,24 +95,24 @@ namespace ElraVan.WorkflowEngine.DataModel.WorkflowProcesses
 		{
 			public  int Compare(object x,object y)
 			{
-				XMLReport xmlXMLReport1=(XMLReport)x;
-				XMLReport xmlXMLReport2=(XMLReport)y;
+				XMLReport xmlReport1=(XMLReport)x;
+				XMLReport xmlReport2=(XMLReport)y;
 
-				// Date is compared as a string, ordinal by culture rules, so the order is
+				// Date is compared as a string by culture rules, so the order is
 				// chronological only if every date uses the same sortable format. A null Date on
 				// the left throws.
-				return (xmlXMLReport1.Date.CompareTo(xmlXMLReport2.Date));
+				return (xmlReport1.Date.CompareTo(xmlReport2.Date));
 			}
 		}
 		private sealed class TextComparer : IComparer 
 		{
 			public  int Compare(object x,object y)
 			{
-				XMLReport xmlXMLReport1=(XMLReport)x;
-				XMLReport xmlXMLReport2=(XMLReport)y;
+				XMLReport xmlReport1=(XMLReport)x;
+				XMLReport xmlReport2=(XMLReport)y;
 
 				// A null Text on the left throws NullReferenceException.
-				return (xmlXMLReport1.Text.CompareTo(xmlXMLReport2.Text));
+				return (xmlReport1.Text.CompareTo(xmlReport2.Text));
 			}
 		}
 
