@@ -1,4 +1,4 @@
-namespace ElraVan.WorkflowEngine.DataBase
+namespace ElraVan.WorkflowEngine.Database
 {
 	using ElraVan.WorkflowEngine.Scheduler.Data;
 	using ElraVan.WorkflowEngine.Database.WorkflowProcesses;

@@ -32,7 +32,7 @@ namespace ElraVan.WorkflowEngine.Events
 
 			Response response = new Response();
 			WorkItem.DoWorkItem(sXML, xmlActivity.XMLLog.Owner, ref response);
-			if (response.iCode != 0)
+			if (response.iCode != (int) Response.CODE.EXECUTED)
 				throw new Exception(response.sMsg);
 		}
 		#endregion

@@ -61,9 +61,9 @@ namespace ElraVan.WorkflowEngine.Events
 			long lProcessId = 0;
 			Response response = new Response();
 			Process.CreateProcessInstance(sProcessName, ref lProcessId, ref response);
-			if (response.iCode == 0)
+			if (response.iCode == (int) Response.CODE.EXECUTED)
 				Process.StartProcessInstance(lProcessId, ref response);
-			if (response.iCode != 0)
+			if (response.iCode != (int) Response.CODE.EXECUTED)
 				throw new Exception(response.sMsg);
 		}
 		#endregion

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Quartz;
 using System.Collections;
-using ElraVan.WorkflowEngine.DataBase;
+using ElraVan.WorkflowEngine.Database;
 using ElraVan.WorkflowEngine.Scheduler.Data;
 using log4net;
 using ElraVan.WorkflowEngine.Events;
@@ -28,15 +28,15 @@ namespace ElraVan.WorkflowEngine.Scheduler.Jobs
 
             try
             {
-                IList l = Helpers.ExchangeItem().SelectItemToWork();
+                IList vItems = Helpers.ExchangeItem().SelectItemToWork();
 
-                IEnumerator ie = l.GetEnumerator();
+                IEnumerator iterator = vItems.GetEnumerator();
 
-                ie.Reset();
+                iterator.Reset();
 
-                while (ie.MoveNext())
+                while (iterator.MoveNext())
                 {
-                    ExchangeItem item = (ExchangeItem)ie.Current;
+                    ExchangeItem item = (ExchangeItem)iterator.Current;
 
                     try
                     {

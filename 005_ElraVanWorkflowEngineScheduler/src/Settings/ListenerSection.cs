@@ -3,7 +3,7 @@ using System.Configuration;
 namespace ElraVan.WorkflowEngine.Scheduler.Settings
 {
     /// <summary>
-    /// Provides access to the listener section of the scheduler web.config setting
+    /// Provides access to the listener section of the scheduler App.config setting
     /// </summary>
     public class ListenerSection : ConfigurationSection
     {

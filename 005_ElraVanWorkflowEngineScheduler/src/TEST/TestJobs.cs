@@ -6,7 +6,7 @@ using NUnit.Framework;
 using Quartz;
 using Quartz.Impl;
 using ElraVan.WAPI;
-using ElraVan.WorkflowEngine.DataBase;
+using ElraVan.WorkflowEngine.Database;
 using ElraVan.WorkflowEngine.Scheduler.Data;
 using ElraVan.WorkflowEngine.Scheduler.Jobs;
 

@@ -19,11 +19,11 @@ namespace ElraVan.WorkflowEngine.Database.WorkflowProcesses
 			// files.
 			return Mapper().QueryForList("SelectAllKPI", null);
 		}
-		public IList DynamicGetKPIList(KPI KPI)
+		public IList DynamicGetKPIList(KPI kpi)
 		{
 			// Which KPI fields filter the list depends on the dynamic statement in the mapping
 			// files.
-			return Mapper().QueryForList("dynamicGetKPIList", KPI);
+			return Mapper().QueryForList("dynamicGetKPIList", kpi);
 		}
 		public IList Select(string sStatement, KPI kpi)
 		{

@@ -22,7 +22,7 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data.TEST
 		public void SelectItemToWork() 
 		{
 			// Only prints the ids; nothing is asserted, so an empty list also passes.
-			IList exchangeItemList = ElraVan.WorkflowEngine.DataBase.Helpers.ExchangeItem().SelectItemToWork();
+			IList exchangeItemList = ElraVan.WorkflowEngine.Database.Helpers.ExchangeItem().SelectItemToWork();
 			
             IEnumerator iterator = exchangeItemList.GetEnumerator();
             // Reset on a fresh enumerator changes nothing; MoveNext alone starts the walk.
@@ -41,7 +41,7 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data.TEST
 			// Only ProcessName is set; the rest stay at their defaults and may still affect the
 			// dynamic filter.
 			activity.ProcessName = "TestNotePad";
-			IList activityList = ElraVan.WorkflowEngine.DataBase.Helpers.ActivityHelper().DynamicGetActivityList(activity);
+			IList activityList = ElraVan.WorkflowEngine.Database.Helpers.ActivityHelper().DynamicGetActivityList(activity);
 			
             IEnumerator iterator = activityList.GetEnumerator();
             iterator.Reset();
@@ -58,7 +58,7 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data.TEST
 			Activity activity = new Activity();
 			// Filters on a Status string that must match the stored value exactly.
 			activity.Status = "NotCompleted";
-			IList activityList = ElraVan.WorkflowEngine.DataBase.Helpers.ActivityHelper().DynamicGetActivityList(activity);
+			IList activityList = ElraVan.WorkflowEngine.Database.Helpers.ActivityHelper().DynamicGetActivityList(activity);
 			
             IEnumerator iterator = activityList.GetEnumerator();
 			iterator.Reset();
@@ -72,7 +72,7 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data.TEST
 		[Test]
 		public void SelectActivity() 
 		{
-			IList activityList = ElraVan.WorkflowEngine.DataBase.Helpers.ActivityHelper().SelectAllActivities();
+			IList activityList = ElraVan.WorkflowEngine.Database.Helpers.ActivityHelper().SelectAllActivities();
 			
             IEnumerator iterator = activityList.GetEnumerator();
             iterator.Reset();
@@ -85,7 +85,7 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data.TEST
 		[Test]
 		public void SelectWorkflow()
 		{
-			IList workflowList = ElraVan.WorkflowEngine.DataBase.Helpers.WorkflowHelper().SelectAllWorkflow();
+			IList workflowList = ElraVan.WorkflowEngine.Database.Helpers.WorkflowHelper().SelectAllWorkflow();
 			
             IEnumerator iterator = workflowList.GetEnumerator();
             iterator.Reset();
@@ -103,7 +103,7 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data.TEST
 			// ProcessId 0 is passed as a real value; whether it filters depends on the dynamic
 			// statement.
 			workflow.ProcessId = 0;
-            IList workflowList = ElraVan.WorkflowEngine.DataBase.Helpers.WorkflowHelper().DynamicGetWorkflowList(workflow);
+            IList workflowList = ElraVan.WorkflowEngine.Database.Helpers.WorkflowHelper().DynamicGetWorkflowList(workflow);
 			
             IEnumerator iterator = workflowList.GetEnumerator();
             iterator.Reset();
@@ -131,7 +131,7 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data.TEST
 				= "ExternalSystem";
 			item.Target 
 				= "NA" ;
-			ElraVan.WorkflowEngine.DataBase.Helpers.ExchangeItem().Insert(item);
+			ElraVan.WorkflowEngine.Database.Helpers.ExchangeItem().Insert(item);
 		}
 
 		/// <summary>
@@ -151,16 +151,16 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data.TEST
 				= "Provolone";
 			item.Target 
 				= "Oktarget";
-			ElraVan.WorkflowEngine.DataBase.Helpers.ExchangeItem().Insert(item);
+			ElraVan.WorkflowEngine.Database.Helpers.ExchangeItem().Insert(item);
 		}
 		
 		[Test]
 		public void DynamicGetKPIList()
 		{
-			KPI KPI = new KPI();
+			KPI kpi = new KPI();
 			// Filters on the KPI id "prova", so only rows with that exact id are printed.
-			KPI.Id = "prova";
-			IList KPIList = ElraVan.WorkflowEngine.DataBase.Helpers.KPIHelper().DynamicGetKPIList(KPI);
+			kpi.Id = "prova";
+			IList KPIList = ElraVan.WorkflowEngine.Database.Helpers.KPIHelper().DynamicGetKPIList(kpi);
 			
 			IEnumerator iterator = KPIList.GetEnumerator();
 			iterator.Reset();
@@ -174,7 +174,7 @@ namespace ElraVan.WorkflowEngine.Scheduler.Data.TEST
 		[Test]
 		public void SelectKPI()
 		{
-			IList KPIList = ElraVan.WorkflowEngine.DataBase.Helpers.KPIHelper().SelectAllKPIs();
+			IList KPIList = ElraVan.WorkflowEngine.Database.Helpers.KPIHelper().SelectAllKPIs();
 			
 			IEnumerator iterator = KPIList.GetEnumerator();
 			iterator.Reset();

@@ -3,7 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Threading;
 using NUnit.Framework;
-using ElraVan.WorkflowEngine.DataBase;
+using ElraVan.WorkflowEngine.Database;
 using ElraVan.WorkflowEngine.DataModel.WorkflowProcesses;
 using ElraVan.WorkflowEngine.Database.WorkflowProcesses;
 using IBatisNet.Common.Exceptions;
