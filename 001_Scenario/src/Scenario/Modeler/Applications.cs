@@ -141,11 +141,10 @@ namespace Scenario.Modeler
 			xmlApplications.Parse(sApplications);
 
 			// The list is filled only for a zero code; otherwise it stays empty under its headers.
-			if ( vResponse.iCode == 0 ) {
+			if ( vResponse.iCode == (int) ElraVan.WAPI.Response.CODE.EXECUTED ) {
 				for ( int i = 0; i < xmlApplications.Count; i++ ) {
 					ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplication xmlApplication = (ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplication) xmlApplications[i];
-					ListViewItem item = null;
-					item = new ListViewItem(new string[] {xmlApplication.Name, 
+					ListViewItem item = new ListViewItem(new string[] {xmlApplication.Name, 
 						xmlApplication.Type, 
 						xmlApplication.LibraryFile});
 

@@ -68,7 +68,7 @@ namespace Scenario.Modeler
 		private System.Windows.Forms.TextBox txtName;
 		private System.Windows.Forms.Button btnAttributes;
 		private System.Windows.Forms.Button btnGrants;
-		private System.Windows.Forms.Button btnName;
+		private System.Windows.Forms.Button btnXML;
 		private System.Windows.Forms.CheckBox chkViewName;
 		private System.ComponentModel.Container components = null;
 
@@ -123,7 +123,7 @@ namespace Scenario.Modeler
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormActivity));
 			this.panel2 = new System.Windows.Forms.Panel();
-			this.btnName = new System.Windows.Forms.Button();
+			this.btnXML = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.btnSave = new System.Windows.Forms.Button();
 			this.tabBehaviour = new System.Windows.Forms.TabControl();
@@ -178,7 +178,7 @@ namespace Scenario.Modeler
 			// 
 			// panel2
 			// 
-			this.panel2.Controls.Add(this.btnName);
+			this.panel2.Controls.Add(this.btnXML);
 			this.panel2.Controls.Add(this.btnCancel);
 			this.panel2.Controls.Add(this.btnSave);
 			this.panel2.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -187,15 +187,15 @@ namespace Scenario.Modeler
 			this.panel2.Size = new System.Drawing.Size(702, 49);
 			this.panel2.TabIndex = 14;
 			// 
-			// btnName
+			// btnXML
 			// 
-			this.btnName.Dock = System.Windows.Forms.DockStyle.Right;
-			this.btnName.Location = new System.Drawing.Point(536, 0);
-			this.btnName.Name = "btnName";
-			this.btnName.Size = new System.Drawing.Size(100, 49);
-			this.btnName.TabIndex = 11;
-			this.btnName.Text = "XML";
-			this.btnName.Click += new System.EventHandler(this.btnName_Click);
+			this.btnXML.Dock = System.Windows.Forms.DockStyle.Right;
+			this.btnXML.Location = new System.Drawing.Point(536, 0);
+			this.btnXML.Name = "btnXML";
+			this.btnXML.Size = new System.Drawing.Size(100, 49);
+			this.btnXML.TabIndex = 11;
+			this.btnXML.Text = "XML";
+			this.btnXML.Click += new System.EventHandler(this.btnXML_Click);
 			// 
 			// btnCancel
 			// 
@@ -621,17 +621,15 @@ namespace Scenario.Modeler
 		public void BindObject()
 		{
 			bool enabled = true;
-			string act;
-
-			act = "";
-			if(act == COLLAPSED_SUBPROCESS_MASTER)
+			string sActivity = "";
+			if(sActivity == COLLAPSED_SUBPROCESS_MASTER)
 			{
 				xmlActivity.Type		= "SUBFLOW";
 				enabled = false;
 			}
 
 			// A catcher or thrower gets the gateway types, the only list that holds its type.
-			LoadControl(xmlActivity.Type == "CATCHER" || xmlActivity.Type == "THROWER" ? Gateway_MASTER : act);
+			LoadControl(xmlActivity.Type == "CATCHER" || xmlActivity.Type == "THROWER" ? Gateway_MASTER : sActivity);
 			// Fill form
 			FillForm();
 			cmbType.Enabled = enabled;
@@ -802,19 +800,19 @@ namespace Scenario.Modeler
 				cmbExecutionType.SelectedIndex = 0;
 
 				// Data Types
-				WAPI.Response OWAPIResponse = new WAPI.Response();
-				string sXMLDataTypes = WAPI.DataTypes.GetDataTypes(ref OWAPIResponse);
+				WAPI.Response xResponse = new WAPI.Response();
+				string sXMLDataTypes = WAPI.DataTypes.GetDataTypes(ref xResponse);
 				// The data types are listed only when the call reports EXECUTED. Otherwise
 				// cmbDataTypes stays empty.
-				if(OWAPIResponse.iCode == (int) WAPI.Response.CODE.EXECUTED)
+				if(xResponse.iCode == (int) WAPI.Response.CODE.EXECUTED)
 				{
 					m_DataTypes = new XMLDataTypes();
 					m_DataTypes.Parse(sXMLDataTypes);
 
-					foreach(XMLDataType _XMLDataType in m_DataTypes)
+					foreach(XMLDataType xmlDataType in m_DataTypes)
 					{
 						// cmbDataTypes is sorted, so the order of the parsed keys does not matter.
-						cmbDataTypes.Items.Add(_XMLDataType.Key);
+						cmbDataTypes.Items.Add(xmlDataType.Key);
 					}
 				}	
 			}
@@ -895,7 +893,7 @@ namespace Scenario.Modeler
 					// Not Exist!
 				catch(ElraVan.WorkflowEngine.DataModel.Exception.AttributeNotFound)
 				{
-					xmlActivity.XMLAttributes.Add(((XMLAttribute) attrControl[i]));
+					xmlActivity.XMLAttributes.Add(attrControl[i]);
 				}
 			}
 		}
@@ -974,7 +972,7 @@ namespace Scenario.Modeler
 			if(frmGrants.XMLGrants != null)	xmlActivity.XMLGrants = frmGrants.XMLGrants;
 		}
 
-		private void btnName_Click(object sender, System.EventArgs e)
+		private void btnXML_Click(object sender, System.EventArgs e)
 		{
 			FormXML frmXML = new FormXML();
 			

@@ -54,13 +54,13 @@ namespace Scenario.Modeler
 			// A failed session is only reported here, and loading the application list is still
 			// attempted afterwards.
 			ElraVan.WAPI.Session.InitSession(ref vResponse);
-			if ( vResponse.iCode != 0 ) {
+			if ( vResponse.iCode != (int) ElraVan.WAPI.Response.CODE.EXECUTED ) {
 				MessageBox.Show(vResponse.sMsg);
 			}
 
 			string sApplications = ElraVan.WAPI.Application.GetApplications(ref vResponse);
 			
-			if ( vResponse.iCode == 0 ) {
+			if ( vResponse.iCode == (int) ElraVan.WAPI.Response.CODE.EXECUTED ) {
 				vApplications.Parse(sApplications);
 
 				// The combo is sorted, so its order need not match vApplications; lookups always

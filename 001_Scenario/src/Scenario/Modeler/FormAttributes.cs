@@ -30,7 +30,7 @@ namespace Scenario.Modeler
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.Button btnCancel;
 		private System.Windows.Forms.Button btnSave;
-		private Button btnName;
+		private Button btnXML;
 		private ContextMenuStrip contextMenuStrip1;
 		private ToolStripMenuItem addToolStripMenuItem;
 		private ToolStripMenuItem modifyToolStripMenuItem;
@@ -154,7 +154,7 @@ namespace Scenario.Modeler
             this.components = new System.ComponentModel.Container();
             this.listAttributes = new System.Windows.Forms.ListView();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.btnName = new System.Windows.Forms.Button();
+            this.btnXML = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnSave = new System.Windows.Forms.Button();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -179,7 +179,7 @@ namespace Scenario.Modeler
             // 
             // panel2
             // 
-            this.panel2.Controls.Add(this.btnName);
+            this.panel2.Controls.Add(this.btnXML);
             this.panel2.Controls.Add(this.btnCancel);
             this.panel2.Controls.Add(this.btnSave);
             this.panel2.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -188,14 +188,14 @@ namespace Scenario.Modeler
             this.panel2.Size = new System.Drawing.Size(835, 42);
             this.panel2.TabIndex = 15;
             // 
-            // btnName
+            // btnXML
             // 
-            this.btnName.Location = new System.Drawing.Point(700, 3);
-            this.btnName.Name = "btnName";
-            this.btnName.Size = new System.Drawing.Size(60, 30);
-            this.btnName.TabIndex = 12;
-            this.btnName.Text = "XML";
-            this.btnName.Click += new System.EventHandler(this.btnName_Click);
+            this.btnXML.Location = new System.Drawing.Point(700, 3);
+            this.btnXML.Name = "btnXML";
+            this.btnXML.Size = new System.Drawing.Size(60, 30);
+            this.btnXML.TabIndex = 12;
+            this.btnXML.Text = "XML";
+            this.btnXML.Click += new System.EventHandler(this.btnXML_Click);
             // 
             // btnCancel
             // 
@@ -314,33 +314,33 @@ namespace Scenario.Modeler
 		/// On OK the set is replaced; the dialog closes either way, so row changes not yet saved
 		/// are dropped.
 		/// </summary>
-		private void btnName_Click(object sender, System.EventArgs e)
+		private void btnXML_Click(object sender, System.EventArgs e)
 		{
-			Scenario.Modeler.FormXML xForm = new FormXML();
+			Scenario.Modeler.FormXML frmXML = new FormXML();
 			if(this.xmlAttributes != null)
 			{
-				 xForm.XML = this.xmlAttributes.GetXML();
+				 frmXML.XML = this.xmlAttributes.GetXML();
 			}
-			xForm.ShowDialog(this);
-			if(xForm.OK)
+			frmXML.ShowDialog(this);
+			if(frmXML.OK)
 			{
 				this.xmlAttributes.Clear();
-				this.xmlAttributes.Parse(xForm.XML);
+				this.xmlAttributes.Parse(frmXML.XML);
 			}
 			this.Close();
 		}
 
 		private void addToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Scenario.Modeler.FormAttribute xAttribute = new FormAttribute();
-			xAttribute.ShowDialog(this);
+			Scenario.Modeler.FormAttribute frmAttribute = new FormAttribute();
+			frmAttribute.ShowDialog(this);
 			// A null result adds no row.
-			if (xAttribute.xmlAttribute != null)
+			if (frmAttribute.xmlAttribute != null)
 			{
-				ListViewItem item = new ListViewItem(new string[] {xAttribute.xmlAttribute.Name,
-                                                                  xAttribute.xmlAttribute.Type,
-																  xAttribute.xmlAttribute.Direction,
-																  xAttribute.xmlAttribute.Value});
+				ListViewItem item = new ListViewItem(new string[] {frmAttribute.xmlAttribute.Name,
+                                                                  frmAttribute.xmlAttribute.Type,
+																  frmAttribute.xmlAttribute.Direction,
+																  frmAttribute.xmlAttribute.Value});
 				this.listAttributes.Items.Add(item);
 				this.listAttributes.Refresh();
 			}
@@ -360,14 +360,14 @@ namespace Scenario.Modeler
 			}
 			ElraVan.WorkflowEngine.DataModel.WorkflowRelevantData.XMLAttribute xmlAttribute =
 				GetAttribute(this.listAttributes.SelectedItems[0]);
-			Scenario.Modeler.FormAttribute xAttribute = new FormAttribute(xmlAttribute);
-			xAttribute.ShowDialog();
-			if (xAttribute.xmlAttribute != null)
+			Scenario.Modeler.FormAttribute frmAttribute = new FormAttribute(xmlAttribute);
+			frmAttribute.ShowDialog();
+			if (frmAttribute.xmlAttribute != null)
 			{
-				this.listAttributes.SelectedItems[0].SubItems[0].Text = xAttribute.xmlAttribute.Name;
-				this.listAttributes.SelectedItems[0].SubItems[1].Text = xAttribute.xmlAttribute.Type;
-				this.listAttributes.SelectedItems[0].SubItems[2].Text = xAttribute.xmlAttribute.Direction;
-				this.listAttributes.SelectedItems[0].SubItems[3].Text = xAttribute.xmlAttribute.Value;
+				this.listAttributes.SelectedItems[0].SubItems[0].Text = frmAttribute.xmlAttribute.Name;
+				this.listAttributes.SelectedItems[0].SubItems[1].Text = frmAttribute.xmlAttribute.Type;
+				this.listAttributes.SelectedItems[0].SubItems[2].Text = frmAttribute.xmlAttribute.Direction;
+				this.listAttributes.SelectedItems[0].SubItems[3].Text = frmAttribute.xmlAttribute.Value;
 			}
 		}
 

@@ -66,12 +66,11 @@ namespace Scenario.Modeler
 				if(cmbGrantType.Text=="ALL"||oGrant.Type==cmbGrantType.Text)
 				{
 					XMLRole oRole=null;
-					for(int xx=0;xx<oGrant.XMLRoles.Count;xx++)
+					for(int j=0;j<oGrant.XMLRoles.Count;j++)
 					{
-						oRole=(XMLRole)oGrant.XMLRoles[xx];
+						oRole=(XMLRole)oGrant.XMLRoles[j];
 
-						ListViewItem item=null;
-						item=new ListViewItem(new string[]{ oGrant.Type ,oRole.Key});
+						ListViewItem item=new ListViewItem(new string[]{ oGrant.Type ,oRole.Key});
 					
 						listGrants.Items.Add(item);
 					}
@@ -209,34 +208,34 @@ namespace Scenario.Modeler
 				oGrant.Enabled="YES";
 			}
 
-			Participants f=new Participants(xmlRoles,oGrant.XMLRoles);
-			f.ShowDialog(this);
+			Participants frmParticipants=new Participants(xmlRoles,oGrant.XMLRoles);
+			frmParticipants.ShowDialog(this);
 
 			// Participants may hand back a changed role catalogue, which is kept for later edits.
-			if(f.XMLRoles!=null)
+			if(frmParticipants.XMLRoles!=null)
 			{
-				xmlRoles=f.XMLRoles;
+				xmlRoles=frmParticipants.XMLRoles;
 			}
-			if(f.XMLRolesSelected!=null)
+			if(frmParticipants.XMLRolesSelected!=null)
 			{
-				XMLGrant ox=null;
+				XMLGrant xmlGrant=null;
 
-				oGrant.XMLRoles=f.XMLRolesSelected;
+				oGrant.XMLRoles=frmParticipants.XMLRolesSelected;
 
 				// Stays true only when no grant of this type exists yet. Every grant with a
 				// matching type is replaced.
-				bool found=true;
+				bool bNotFound=true;
 				for(int i=0;i<xmlGrants.Count;i++)
 				{
-					ox=(XMLGrant)xmlGrants[i];
-					if(ox.Type==oGrant.Type)
+					xmlGrant=(XMLGrant)xmlGrants[i];
+					if(xmlGrant.Type==oGrant.Type)
 					{
 						xmlGrants[i]=oGrant;
-						found=false;
+						bNotFound=false;
 					}   
 				}
 		
-				if(found)
+				if(bNotFound)
 				{
 					xmlGrants.Add(oGrant);
 				}

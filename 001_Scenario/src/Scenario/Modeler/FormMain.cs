@@ -187,7 +187,7 @@ namespace Scenario.Modeler
 			WAPI.Response xResponse = new WAPI.Response();
 			string sRoles = WAPI.Role.GetRoles(ref xResponse);
 			XMLRoles xmlRoles = new XMLRoles();
-			if(xResponse.iCode == 0)
+			if(xResponse.iCode == (int) WAPI.Response.CODE.EXECUTED)
 				xmlRoles.Parse(sRoles);
 			else
 				MessageBox.Show(xResponse.sMsg);

@@ -187,7 +187,6 @@ namespace Scenario.Modeler
 		{
 			ElraVan.WAPI.Response xResponse = new ElraVan.WAPI.Response();
 			long lProcessInstanceID = int.Parse(txtProcessID.Text);
-			string sProcessInstanceID = string.Empty;
 			// A non-zero iCode and an exception both report the problem and return. The dialog
 			// stays open so the user can try again.
 			try{
@@ -197,14 +196,14 @@ namespace Scenario.Modeler
 				{
 					ElraVan.WAPI.Process.SetProcessInstanceAttributes(this.xmlWorkflow.XMLAttributes.GetXML(), lProcessInstanceID,
 								ref xResponse); 
-					if(xResponse.iCode != 0)
+					if(xResponse.iCode != (int) ElraVan.WAPI.Response.CODE.EXECUTED)
 					{
 						MessageBox.Show("Impossible to set the attributes of Process[" + lProcessInstanceID + "] " + xResponse.sMsg);
 						return;
 					}
 				}
 				ElraVan.WAPI.Process.StartProcessInstance(lProcessInstanceID, ref xResponse); 
-				if(xResponse.iCode != 0)
+				if(xResponse.iCode != (int) ElraVan.WAPI.Response.CODE.EXECUTED)
 				{
 					MessageBox.Show("Impossible to start Process[" + lProcessInstanceID + "] " + xResponse.sMsg);
 					return;
@@ -223,7 +222,7 @@ namespace Scenario.Modeler
 			BuildGridHeader();
 			ElraVan.WAPI.Response xResponse = new ElraVan.WAPI.Response();
 			string xml = ElraVan.WAPI.Workflow.GetWorkflowList(ref xResponse);
-			if(xResponse.iCode == 0)
+			if(xResponse.iCode == (int) ElraVan.WAPI.Response.CODE.EXECUTED)
 			{
 				ElraVan.WorkflowEngine.DataModel.WorkflowProcesses.XMLWorkflows xmlWorkflows = new ElraVan.WorkflowEngine.DataModel.WorkflowProcesses.XMLWorkflows();
 				xmlWorkflows.Parse(xml);
@@ -276,28 +275,28 @@ namespace Scenario.Modeler
 			}
 			this.listAttributes.Items.Clear();
 			ElraVan.WAPI.Response xResponse = new ElraVan.WAPI.Response();
-			long iProcessInstanceID = 0;
-			string sXML = ElraVan.WAPI.Process.CreateProcessInstance(this.ddlProcessTemplate.Text, ref iProcessInstanceID, ref xResponse);
-			if(xResponse.iCode != 0)
+			long lProcessInstanceID = 0;
+			string sXML = ElraVan.WAPI.Process.CreateProcessInstance(this.ddlProcessTemplate.Text, ref lProcessInstanceID, ref xResponse);
+			if(xResponse.iCode != (int) ElraVan.WAPI.Response.CODE.EXECUTED)
 			{
 				MessageBox.Show(xResponse.sMsg);
 				return;
 			}
 			// A zero run number counts as failure even when iCode is 0.
-			if(iProcessInstanceID == 0)
+			if(lProcessInstanceID == 0)
 			{
 				MessageBox.Show("Impossible to create Process");
 				return;
 			}
 			this.xmlWorkflow = new ElraVan.WorkflowEngine.DataModel.WorkflowProcesses.XMLWorkflow();
 			this.xmlWorkflow.Parse(sXML);
-			this.txtProcessID.Text = iProcessInstanceID.ToString();
+			this.txtProcessID.Text = lProcessInstanceID.ToString();
 
-			string sAttributes = ElraVan.WAPI.Process.GetProcessInstanceAttributes(ref xResponse, iProcessInstanceID);
+			string sAttributes = ElraVan.WAPI.Process.GetProcessInstanceAttributes(ref xResponse, lProcessInstanceID);
 
 			// An empty attribute string leaves the list disabled, but Start is still enabled
 			// because the run exists.
-			if(xResponse.iCode == 0 && sAttributes != string.Empty)
+			if(xResponse.iCode == (int) ElraVan.WAPI.Response.CODE.EXECUTED && sAttributes != string.Empty)
 			{
 				ElraVan.WorkflowEngine.DataModel.WorkflowRelevantData.XMLAttributes xmlAttributes = new ElraVan.WorkflowEngine.DataModel.WorkflowRelevantData.XMLAttributes();
 				xmlAttributes.Parse(sAttributes);
@@ -324,14 +323,14 @@ namespace Scenario.Modeler
 			// in the listed values. Only the Value is copied back into that set; the returned Name
 			// changes the row text alone.
 			ElraVan.WorkflowEngine.DataModel.WorkflowRelevantData.XMLAttribute xmlAttribute = this.xmlWorkflow.XMLAttributes.Get(this.listAttributes.SelectedItems[0].SubItems[0].Text);
-			Scenario.Modeler.FormAttribute xAttribute = new FormAttribute(xmlAttribute);
-			xAttribute.ShowDialog(this);
-			if(xAttribute.xmlAttribute != null)
+			Scenario.Modeler.FormAttribute frmAttribute = new FormAttribute(xmlAttribute);
+			frmAttribute.ShowDialog(this);
+			if(frmAttribute.xmlAttribute != null)
 			{
-				this.listAttributes.SelectedItems[0].SubItems[0].Text = xAttribute.xmlAttribute.Name;
-				this.listAttributes.SelectedItems[0].SubItems[1].Text = xAttribute.xmlAttribute.Value;
+				this.listAttributes.SelectedItems[0].SubItems[0].Text = frmAttribute.xmlAttribute.Name;
+				this.listAttributes.SelectedItems[0].SubItems[1].Text = frmAttribute.xmlAttribute.Value;
 
-				xmlAttribute.Value = xAttribute.xmlAttribute.Value;
+				xmlAttribute.Value = frmAttribute.xmlAttribute.Value;
 			}
 		}
 	}

@@ -65,12 +65,12 @@ namespace Scenario.Modeler.Forms
 		{
 			try
 			{
-				TextReader o = new StringReader(XML);
-				XmlTextReader xO = new XmlTextReader(o);
+				TextReader srXML = new StringReader(XML);
+				XmlTextReader xmlReader = new XmlTextReader(srXML);
 				// With no resolver, external DTDs and entities referenced by the XML are not
 				// fetched.
-				xO.XmlResolver = null;
-				XPathDocument doc = new XPathDocument(xO);
+				xmlReader.XmlResolver = null;
+				XPathDocument doc = new XPathDocument(xmlReader);
 
 				XslTransform xslt = new XslTransform();
 				// XslTransform.Load(string) treats XSLT as a URL or file path to read the
@@ -78,9 +78,9 @@ namespace Scenario.Modeler.Forms
 				xslt.Load(XSLT);
 
 				StringBuilder results = new StringBuilder();
-				TextWriter s = new StringWriter(results);
+				TextWriter swResults = new StringWriter(results);
 
-				xslt.Transform(doc, null, s);
+				xslt.Transform(doc, null, swResults);
 
 				this.lblError.Text = results.ToString();
 			}

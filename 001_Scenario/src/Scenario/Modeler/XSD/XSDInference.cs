@@ -257,11 +257,11 @@ namespace Scenario.Modeler.XSD
 			// Redirecting standard output requires the shell to be bypassed.
 			si.UseShellExecute = false;
 			Process p=System.Diagnostics.Process.Start(si);
-			StreamReader strm1 = p.StandardOutput;
+			StreamReader srOutput = p.StandardOutput;
 			// Waits at most 2 seconds. ReadToEnd then blocks until the tool closes its output, so
 			// a slower run still returns all of its text.
 			p.WaitForExit(2000); // aspetto 2 secondi il retulato
-			string esito=strm1.ReadToEnd();
+			string esito=srOutput.ReadToEnd();
 			this.processResults.Text=esito;
 		}
 	}

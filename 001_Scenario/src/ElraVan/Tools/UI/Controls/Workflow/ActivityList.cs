@@ -83,41 +83,41 @@ namespace ElraVan.Tools.UI.Controls.Workflow
         /// </summary>
         void MakeGrid()
         {
-            ColumnHeader colProcessId = new ColumnHeader();
-            colProcessId.Text = "ProcessId";
-            colProcessId.TextAlign = HorizontalAlignment.Right;
-            colProcessId.Width = 100;
-            this.lstActivities.Columns.Add(colProcessId);
-            colProcessId = new ColumnHeader();
-            colProcessId.Text = "Name";
-            colProcessId.TextAlign = HorizontalAlignment.Left;
-            colProcessId.Width = 100;
-            this.lstActivities.Columns.Add(colProcessId);
-            colProcessId = new ColumnHeader();
-            colProcessId.Text = "Data";
-            colProcessId.TextAlign = HorizontalAlignment.Left;
-            colProcessId.Width = 100;
-            this.lstActivities.Columns.Add(colProcessId);
-            colProcessId = new ColumnHeader();
-            colProcessId.Text = "Owner";
-            colProcessId.TextAlign = HorizontalAlignment.Left;
-            colProcessId.Width = 100;
-            this.lstActivities.Columns.Add(colProcessId);
-            colProcessId = new ColumnHeader();
-            colProcessId.Text = "Status";
-            colProcessId.TextAlign = HorizontalAlignment.Left;
-            colProcessId.Width = 100;
-            this.lstActivities.Columns.Add(colProcessId);
-            colProcessId = new ColumnHeader();
-            colProcessId.Text = "Result";
-            colProcessId.TextAlign = HorizontalAlignment.Left;
-            colProcessId.Width = 100;
-            this.lstActivities.Columns.Add(colProcessId);
-            colProcessId = new ColumnHeader();
-            colProcessId.Text = "Type";
-            colProcessId.TextAlign = HorizontalAlignment.Left;
-            colProcessId.Width = 100;
-            this.lstActivities.Columns.Add(colProcessId);
+            ColumnHeader columnHeader = new ColumnHeader();
+            columnHeader.Text = "ProcessId";
+            columnHeader.TextAlign = HorizontalAlignment.Right;
+            columnHeader.Width = 100;
+            this.lstActivities.Columns.Add(columnHeader);
+            columnHeader = new ColumnHeader();
+            columnHeader.Text = "Name";
+            columnHeader.TextAlign = HorizontalAlignment.Left;
+            columnHeader.Width = 100;
+            this.lstActivities.Columns.Add(columnHeader);
+            columnHeader = new ColumnHeader();
+            columnHeader.Text = "Data";
+            columnHeader.TextAlign = HorizontalAlignment.Left;
+            columnHeader.Width = 100;
+            this.lstActivities.Columns.Add(columnHeader);
+            columnHeader = new ColumnHeader();
+            columnHeader.Text = "Owner";
+            columnHeader.TextAlign = HorizontalAlignment.Left;
+            columnHeader.Width = 100;
+            this.lstActivities.Columns.Add(columnHeader);
+            columnHeader = new ColumnHeader();
+            columnHeader.Text = "Status";
+            columnHeader.TextAlign = HorizontalAlignment.Left;
+            columnHeader.Width = 100;
+            this.lstActivities.Columns.Add(columnHeader);
+            columnHeader = new ColumnHeader();
+            columnHeader.Text = "Result";
+            columnHeader.TextAlign = HorizontalAlignment.Left;
+            columnHeader.Width = 100;
+            this.lstActivities.Columns.Add(columnHeader);
+            columnHeader = new ColumnHeader();
+            columnHeader.Text = "Type";
+            columnHeader.TextAlign = HorizontalAlignment.Left;
+            columnHeader.Width = 100;
+            this.lstActivities.Columns.Add(columnHeader);
         }
 
         private void ActivityList_Load(object sender, EventArgs e)
@@ -148,9 +148,9 @@ namespace ElraVan.Tools.UI.Controls.Workflow
             // the list.
             this.lstActivities.Items.Clear();
             
-            XMLActivities xm = new XMLActivities();
+            XMLActivities xmlActivities = new XMLActivities();
             Response res = default(Response);
-            string str = String.Empty;
+            string sXMLActivities = String.Empty;
 
             // The direct cast relies on cmbType holding only ActivityTypeComboItem; no selection
             // yields null.
@@ -165,28 +165,28 @@ namespace ElraVan.Tools.UI.Controls.Workflow
             switch(type.Type)
             {
                 case ActivityType.UserLocked:
-                    str = WorkItem.GetWorkItemListRunningNoNotify(cmbUsers.SelectedItem.ToString(), ref res);
+                    sXMLActivities = WorkItem.GetWorkItemListRunningNoNotify(cmbUsers.SelectedItem.ToString(), ref res);
                     break;
 
                 case ActivityType.Available:
-                    str = Activity.GetActivityList(cmbUsers.SelectedItem.ToString(), ref res);
+                    sXMLActivities = Activity.GetActivityList(cmbUsers.SelectedItem.ToString(), ref res);
                     break;
 
                 case ActivityType.UserNotified:
-                    str = WorkItem.GetWorkItemListByNotify(cmbUsers.SelectedItem.ToString(), ref res);
+                    sXMLActivities = WorkItem.GetWorkItemListByNotify(cmbUsers.SelectedItem.ToString(), ref res);
                     break;
 
                 case ActivityType.UserVisible:
-                    str = Activity.GetAllMyActivityList(cmbUsers.SelectedItem.ToString(), ref res);
+                    sXMLActivities = Activity.GetAllMyActivityList(cmbUsers.SelectedItem.ToString(), ref res);
                     break;
 
                 case ActivityType.All:
-                    str = Activity.GetAllActivityList(cmbUsers.SelectedItem.ToString(), ref res);
+                    sXMLActivities = Activity.GetAllActivityList(cmbUsers.SelectedItem.ToString(), ref res);
                     break;
             }
 
-            xm.Parse(str);
-            foreach (XMLActivity act in xm)
+            xmlActivities.Parse(sXMLActivities);
+            foreach (XMLActivity act in xmlActivities)
             {
                 ListViewItem item = new ListViewItem();
                 // Keeps the parsed activity so the context menu can recover its ProcessId.

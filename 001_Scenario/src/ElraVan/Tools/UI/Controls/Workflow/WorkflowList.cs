@@ -31,7 +31,7 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 		private System.Windows.Forms.ToolStripMenuItem mnuRestart;
 		private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
 		private System.Windows.Forms.ToolStripMenuItem mnuDetails;
-		private System.Windows.Forms.ToolStripSeparator pippoToolStripMenuItem;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.ListView lwProcesses;
 
@@ -160,11 +160,10 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 			{
 				//get all
 				Response response = new Response();
-				string xmlAnswer = string.Empty;
-				xmlAnswer = Process.GetProcesses(ref response);
+				string xmlAnswer = Process.GetProcesses(ref response);
 				// A code of 0 is handled as success. Any other code shows sMsg and leaves the
 				// table empty.
-				if (response.iCode == 0)
+				if (response.iCode == (int) Response.CODE.EXECUTED)
 				{
 					XMLWorkflows list = new XMLWorkflows();
 					list.Parse(xmlAnswer);
@@ -205,9 +204,8 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 		{
 			//load
 			Response response = new Response();
-			string xmlAnswer = string.Empty;
-			xmlAnswer = Process.GetProcessInstance(ref response, lProcessId);
-			if (response.iCode != 0)
+			string xmlAnswer = Process.GetProcessInstance(ref response, lProcessId);
+			if (response.iCode != (int) Response.CODE.EXECUTED)
 			{
 				MessageBox.Show("Impossible to retrieve Process. " + response.sMsg);
 				XMLWorkflow = null;
@@ -321,7 +319,7 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 			this.mnuRestart = new System.Windows.Forms.ToolStripMenuItem();
 			this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.mnuDetails = new System.Windows.Forms.ToolStripMenuItem();
-			this.pippoToolStripMenuItem = new System.Windows.Forms.ToolStripSeparator();
+			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
 			this.panel2 = new System.Windows.Forms.Panel();
 			this.lwProcesses = new System.Windows.Forms.ListView();
 			this.groupBox1.SuspendLayout();
@@ -410,7 +408,7 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 			// 
 			this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnuDetails,
-            this.pippoToolStripMenuItem,
+            this.toolStripSeparator1,
             this.mnuRestart});
 			this.contextMenuStrip1.Name = "contextMenuStrip1";
 			this.contextMenuStrip1.Size = new System.Drawing.Size(162, 54);
@@ -422,10 +420,10 @@ namespace ElraVan.Tools.UI.Controls.Workflow
 			this.mnuDetails.Text = "Process Details";
 			this.mnuDetails.Click += new System.EventHandler(this.mnuDetails_Click);
 			// 
-			// pippoToolStripMenuItem
+			// toolStripSeparator1
 			// 
-			this.pippoToolStripMenuItem.Name = "pippoToolStripMenuItem";
-			this.pippoToolStripMenuItem.Size = new System.Drawing.Size(158, 6);
+			this.toolStripSeparator1.Name = "toolStripSeparator1";
+			this.toolStripSeparator1.Size = new System.Drawing.Size(158, 6);
 			// 
 			// panel2
 			// 
