@@ -6,6 +6,7 @@ using ElraVan.WorkflowEngine.DataModel.Common;
 using ElraVan.WorkflowEngine.DataModel.WorkflowProcesses;
 using ElraVan.WorkflowEngine.DataModel.WorkflowRelevantData;
 using ElraVan.WorkflowEngine.DataModel.WorkflowParticipantsData;
+using ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData;
 using Scenario.Forms.Workflow;
 using Scenario.Modeler;
 
@@ -143,6 +144,21 @@ namespace Scenario.TEST
 			Assert.AreEqual("Send", frm.xmlApplicationFunction.Name);
 			XMLFormalParameter xmlParameter = (XMLFormalParameter) frm.xmlApplicationFunction.XMLApplicationFunctionResult.XMLFormalParameters[0];
 			Assert.AreEqual("Outcome", xmlParameter.Bind);
+
+			// Opened on a stored Send, shown as ShowDialog shows it (handle created, pending events
+			// run): the rows keep the stored value and bind, and Save gives them back.
+			XMLApplicationFunction xmlStored = new XMLApplicationFunction();
+			xmlStored.Parse("<Function Name=\"Send\"><Application>Mailer</Application><Parameters><Parameter Name=\"To\"><Value>orders@example.com</Value></Parameter></Parameters>"
+				+ "<Result><Parameters><Parameter Name=\"Sent\"><Bind>Reviewer</Bind></Parameter></Parameters></Result></Function>");
+			frm = new FormApplications(xmlStored);
+			frm.Show();
+			System.Windows.Forms.Application.DoEvents();
+			Assert.AreEqual("orders@example.com", UI.Get<ListView>(frm, "listParametersIn").Items[0].SubItems[3].Text);
+			Assert.AreEqual("[Reviewer]", UI.Get<ListView>(frm, "listParametersOut").Items[0].SubItems[3].Text);
+			UI.Click(frm, "btnSave_Click");
+			Assert.AreEqual("orders@example.com", ((XMLFormalParameter) frm.xmlApplicationFunction.XMLFormalParameters[0]).Value);
+			xmlParameter = (XMLFormalParameter) frm.xmlApplicationFunction.XMLApplicationFunctionResult.XMLFormalParameters[0];
+			Assert.AreEqual("Reviewer", xmlParameter.Bind);
 		}
 
 		[Test]

@@ -31,11 +31,13 @@ namespace Scenario.Modeler
 		/// <summary>
 		/// vApplications holds every registered application, parsed once in the constructor.
 		/// applicationSelected is the application last found by FillFunctionsList. vAttributes is
-		/// whatever the caller passes through XMLAttributes.
+		/// whatever the caller passes through XMLAttributes. functionStored is the function the
+		/// caller passed to the constructor, with its values and binds.
 		/// </summary>
 		private ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplications vApplications = null;
 		private ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplication  applicationSelected = null;
 		private ElraVan.WorkflowEngine.DataModel.WorkflowRelevantData.XMLAttributes	   vAttributes = null;
+		private ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplicationFunction functionStored = null;
 	
 		/*[ Variabili pubbliche ]*/
 		public ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplicationFunction xmlApplicationFunction = null;
@@ -86,10 +88,11 @@ namespace Scenario.Modeler
 			// application name.
 			cmbApplications.Text = xmlFunction.Application;
 			FillFunctionsList(xmlFunction.Application);
+			functionStored = xmlFunction;
 
-			// Selecting an item fills the parameter lists with the function's declared parameters.
-			// They are filled again from xmlFunction below and show the values and binds already
-			// stored in it.
+			// Selecting the stored function's item fills the parameter lists from xmlFunction, with
+			// the values and binds already stored in it. The selection is raised only once the
+			// handle is created (at ShowDialog), so they are also filled below.
 			for ( int i = 0; i < listFunctions.Items.Count; i++ ) {
 				if ( listFunctions.Items[i].SubItems[0].Text == xmlFunction.Name ) {
 					listFunctions.Items[i].Selected = true;
@@ -344,9 +347,12 @@ namespace Scenario.Modeler
 			}
 
 			// applicationSelected was set when the function list was filled, and the function is
-			// found by its displayed name.
+			// found by its displayed name. The stored function keeps its own values and binds.
 			string sFunctionName = listFunctions.SelectedItems[0].SubItems[0].Text;
 			ElraVan.WorkflowEngine.DataModel.WorkflowApplicationsData.XMLApplicationFunction xmlFunction = applicationSelected.XMLApplicationFunctions.Get(sFunctionName);
+			if ( functionStored != null && functionStored.Application == applicationSelected.Name && functionStored.Name == sFunctionName ) {
+				xmlFunction = functionStored;
+			}
 
 			FillListWithParameters(listParametersIn, xmlFunction.XMLFormalParameters, false);
 			FillListWithParameters(listParametersOut, xmlFunction.XMLApplicationFunctionResult.XMLFormalParameters, true);
